@@ -22,5 +22,10 @@ public class EnviornmentManager : MonoBehaviour
 
     public void exitGhostMode()
     {
+        for (int i = 0; i < walls.Length; i++)
+        {
+            Color curr = walls[i].GetComponent<Renderer>().material.color;
+            walls[i].GetComponent<Renderer>().material.color = new Color(curr.r, curr.g, curr.b, 1f);
+        }
     }
 }

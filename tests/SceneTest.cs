@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene is static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene and drives the stand-in's frame loop.
+/// </summary>
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Host.Clear();
+    }
+
+    /// <summary>
+    /// Runs frames, with the key pressed for the first of them.
+    /// </summary>
+    protected static void Frames(int count, KeyCode? key = null)
+    {
+        if (key is KeyCode pressed) Input.Press(pressed);
+        for (int i = 0; i < count; i++) Host.Frame();
+    }
+}
