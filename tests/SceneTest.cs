@@ -22,4 +22,20 @@ public abstract class SceneTest
         if (key is KeyCode pressed) Input.Press(pressed);
         for (int i = 0; i < count; i++) Host.Frame();
     }
+
+    /// <summary>
+    /// A trigger zone with an Interactable, its prompt and sound, wired to an Interaction of type
+    /// T on the same object.
+    /// </summary>
+    protected static T Zone<T>(Vector3 at, out Interactable zone) where T : Interaction, new()
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.transform.position = at;
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        go.AddComponent<AudioSource>();
+        zone = go.AddComponent<Interactable>();
+        zone.OpenPanel = Level.Panel("Prompt", false);
+        zone.triggerSound = new AudioClip { name = "trigger" };
+        return (T)(zone.interact = go.AddComponent<T>());
+    }
 }
