@@ -138,21 +138,18 @@ public class InteractTests : SceneTest
         raiseGate gate = new GameObject("Gate").AddComponent<raiseGate>();
         gate.distance = -100;
         plate.gameObject.AddComponent<PressurePlate>().interact = gate;
-        float Moved(Vector3 place, Transform onto)
-        {
-            onto.position = place;
-            float before = gate.transform.position.y;
-            Frames(3);
-            return gate.transform.position.y - before;
-        }
         Frames(1, KeyCode.F);
-        Assert.Equal(0, Moved(plate.transform.position, level.ghost.transform));
-        Assert.True(Moved(plate.transform.position, level.body.transform) < 0);
+        level.ghost.transform.position = plate.transform.position;
+        Assert.Equal(0, Rise(gate.transform));
+        level.body.transform.position = plate.transform.position;
+        Assert.True(Rise(gate.transform) < 0);
 
-        GameObject crate = Level.Box("Crate", new Vector3(9, 0.5f, 0), new Vector3(1, 1, 1)).gameObject;
+        GameObject crate = Level.Box("Crate", plate.transform.position, new Vector3(1, 1, 1)).gameObject;
         crate.AddComponent<Rigidbody>();
-        Assert.True(Moved(plate.transform.position, crate.transform) < 0);
-        Assert.True(Moved(new Vector3(0, 0.5f, 0), level.body.transform) < 0);
-        Assert.True(Moved(new Vector3(9, 0.5f, 0), crate.transform) > 0);
+        Assert.True(Rise(gate.transform) < 0);
+        level.body.transform.position = new Vector3(0, 0.5f, 0);
+        Assert.True(Rise(gate.transform) < 0);
+        crate.transform.position = new Vector3(9, 0.5f, 0);
+        Assert.True(Rise(gate.transform) > 0);
     }
 }

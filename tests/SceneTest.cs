@@ -24,12 +24,22 @@ public abstract class SceneTest
     }
 
     /// <summary>
-    /// A trigger zone with an Interactable, its prompt and sound, wired to an Interaction of type
-    /// T on the same object.
+    /// How far a transform rises over three frames.
     /// </summary>
-    protected static T Zone<T>(Vector3 at, out Interactable zone) where T : Interaction, new()
+    protected static float Rise(Transform t)
     {
-        GameObject go = new GameObject(typeof(T).Name);
+        float before = t.position.y;
+        Frames(3);
+        return t.position.y - before;
+    }
+
+    /// <summary>
+    /// A trigger zone with an Interactable, its prompt and sound, wired to an Interaction of type
+    /// T on the same object, a new one unless given.
+    /// </summary>
+    protected static T Zone<T>(Vector3 at, out Interactable zone, GameObject on = null) where T : Interaction, new()
+    {
+        GameObject go = on ?? new GameObject(typeof(T).Name);
         go.transform.position = at;
         go.AddComponent<BoxCollider>().isTrigger = true;
         go.AddComponent<AudioSource>();
