@@ -152,15 +152,25 @@ public class ThingsTests : SceneTest
         Assert.False(spot.window.locked);
     }
 
-    [Fact]
-    public void BodyCarriesTheWheelchairHiddenAtHalfSpeedUntilItsSecondUse()
+    /// <summary>
+    /// A wheelchair with its body, its solid box after the zone's trigger, and its flag.
+    /// </summary>
+    private static WheelChair Chair(Vector3 at, out Interactable zone)
     {
         GameObject chairObject = new GameObject("Chair");
-        Rigidbody chairBody = chairObject.AddComponent<Rigidbody>();
-        WheelChair chair = Zone<WheelChair>(start, out _, chairObject);
+        chairObject.AddComponent<Rigidbody>();
+        WheelChair chair = Zone<WheelChair>(at, out zone, chairObject);
         chair.bc = chairObject.AddComponent<BoxCollider>();
         chair.npbkp = chairObject.AddComponent<notPbutKP>();
         chair.root = new GameObject("Root");
+        return chair;
+    }
+
+    [Fact]
+    public void BodyCarriesTheWheelchairHiddenAtHalfSpeedUntilItsSecondUse()
+    {
+        WheelChair chair = Chair(start, out _);
+        Rigidbody chairBody = chair.GetComponent<Rigidbody>();
         Frames(1);
         Frames(1, KeyCode.E);
         Assert.True(level.body.hidden);
@@ -190,13 +200,8 @@ public class ThingsTests : SceneTest
     [Fact]
     public void GhostDrivesTheWheelchairHiddenUntilReleased()
     {
-        GameObject chairObject = new GameObject("Chair");
-        chairObject.AddComponent<Rigidbody>();
-        WheelChair chair = Zone<WheelChair>(new Vector3(3, 0.5f, -3), out Interactable zone, chairObject);
+        WheelChair chair = Chair(new Vector3(3, 0.5f, -3), out Interactable zone);
         zone.instaInteract = true;
-        chair.bc = chairObject.AddComponent<BoxCollider>();
-        chair.npbkp = chairObject.AddComponent<notPbutKP>();
-        chair.root = new GameObject("Root");
         Frames(1, KeyCode.F);
         level.ghost.transform.position = chair.transform.position;
         Frames(1);
