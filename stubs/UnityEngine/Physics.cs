@@ -110,7 +110,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Step()
         {
-            foreach (Rigidbody rb in Host.Active().SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+            foreach (Rigidbody rb in Host.Components<Rigidbody>().ToList())
             {
                 if (rb.target is Vector3 target) rb.position = target;
                 rb.target = null;
@@ -155,7 +155,7 @@ namespace UnityEngine
 
         private static IEnumerable<Collider> Colliders()
         {
-            return Host.Active().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled);
+            return Host.Components<Collider>().Where(c => c.enabled);
         }
 
         private static bool Live(Collider c)
