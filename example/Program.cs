@@ -54,6 +54,15 @@ public class Level
         hazard.isTrigger = true;
         hazard.gameObject.AddComponent<Hazard>();
 
+        // The ghost is made first, so its script runs before the body's in a frame.
+        GameObject ghost = new GameObject("Ghost") { tag = "Ghost" };
+        ghost.transform.position = new Vector3(0, 0.5f, 0);
+        level.ghost = ghost.AddComponent<GhostController>();
+        level.ghost.body = ghost.AddComponent<Rigidbody>();
+        ghost.AddComponent<BoxCollider>().isTrigger = true;
+        level.ghost.model = Child("GhostModel", ghost);
+        ghost.SetActive(false);
+
         GameObject body = new GameObject("Body") { tag = "Player" };
         body.transform.position = new Vector3(0, 0.5f, 0);
         body.AddComponent<BoxCollider>();
@@ -66,16 +75,8 @@ public class Level
         level.body.checkpoint.transform.position = new Vector3(0, 0.5f, -3);
         level.body.jumpForce = 300;
         level.diePanel = level.body.diePanel = Panel("DiePanel", false);
-
-        GameObject ghost = new GameObject("Ghost") { tag = "Ghost" };
-        ghost.transform.position = body.transform.position;
-        level.ghost = ghost.AddComponent<GhostController>();
         level.ghost.pc = level.body;
-        level.ghost.body = ghost.AddComponent<Rigidbody>();
-        ghost.AddComponent<BoxCollider>().isTrigger = true;
-        level.ghost.model = Child("GhostModel", ghost);
         level.body.ghost = ghost;
-        ghost.SetActive(false);
 
         level.body.env = new GameObject("Environment").AddComponent<EnviornmentManager>();
         AudioManager audio = new GameObject("AudioManager").AddComponent<AudioManager>();

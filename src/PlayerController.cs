@@ -23,6 +23,7 @@ public class PlayerController : MonoBehaviour
     public bool hidden = false;
     public GameObject diePanel;
     private float jump = 0;
+    private int exitFrame = -1;
 
     public bool stairwayToHeaven = false;
     public Animator anim;
@@ -50,7 +51,8 @@ public class PlayerController : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.F))
+        // Only from the body, and not on the frame that the ghost returns with the same F.
+        if (Input.GetKeyDown(KeyCode.F) && !isGhost && exitFrame != Time.frameCount)
         {
             enterGhost();
         }
@@ -97,9 +99,10 @@ public class PlayerController : MonoBehaviour
                 if (!isVibin() || !stairwayToHeaven)
                 {
                     body.AddForce(new Vector3(0, jump, 0));
-                    // The force fades each step, going below zero, and the jump check only allows
-                    // a new jump after it does.
+                    // The force fades each step, going below zero down to minus the jump force, and
+                    // the jump check only allows a new jump after it does.
                     jump += Time.deltaTime * Physics.gravity.y * 75;
+                    if (jump < -jumpForce) jump = -jumpForce;
                 }
 
                 if (vel != Vector3.zero) model.transform.LookAt(model.transform.position + vel);
@@ -138,6 +141,7 @@ public class PlayerController : MonoBehaviour
     {
         FindObjectOfType<AudioManager>().Play("ghostSound");
         isGhost = false;
+        exitFrame = Time.frameCount;
         // The ghost is put back on the body, so the next exit starts from there.
         ghost.transform.position = transform.position;
         ghost.SetActive(false);
@@ -161,9 +165,10 @@ public class PlayerController : MonoBehaviour
 
     public void die()
     {
-        // Leaves ghost form first, so energy stops draining and the ghost is hidden.
+        // Moves the body to the checkpoint first, so leaving ghost form puts the ghost there too;
+        // leaving it stops the energy draining and hides the ghost.
+        body.transform.position = checkpoint.transform.position;
         exitGhost();
         diePanel.SetActive(true);
-        body.transform.position = checkpoint.transform.position;
     }
 }

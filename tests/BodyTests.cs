@@ -37,7 +37,9 @@ public class BodyTests : SceneTest
     public void JumpRisesFromTheGroundAndIsRefusedInTheAir()
     {
         Frames(2);
-        Frames(10, KeyCode.Space);
+        Frames(2, KeyCode.Space);
+        float launch = level.body.transform.position.y - 0.5f;
+        Frames(8);
         Assert.True(level.body.transform.position.y > 1f);
         Assert.True(level.body.anim.GetBool("Jumping"));
         Frames(60);
@@ -47,6 +49,12 @@ public class BodyTests : SceneTest
         level.body.transform.position = new Vector3(0, 3, 0);
         Frames(10, KeyCode.Space);
         Assert.True(level.body.transform.position.y < 3f);
+
+        // After standing a while, leaving the floor is no faster than a jump's launch.
+        Frames(500);
+        level.body.transform.position = new Vector3(15, 0.5f, 0);
+        Frames(1);
+        Assert.True(0.5f - level.body.transform.position.y <= launch + 1e-4f);
     }
 
     [Fact]
@@ -65,6 +73,7 @@ public class BodyTests : SceneTest
         Frames(1, KeyCode.F);
         Assert.True(level.ghost.gameObject.activeSelf);
         Assert.True(level.ghost.transform.position.y > 1.5f);
+        Assert.Equal(new[] { "humanSound" }, AudioSource.played);
 
         Input.SetAxis("Up/Down", -1);
         Frames(10);
@@ -106,6 +115,7 @@ public class BodyTests : SceneTest
 
         Input.SetAxis("Vertical", 0);
         Frames(1, KeyCode.F);
+        Assert.Equal(level.body.checkpoint.transform.position, level.ghost.transform.position);
         level.ghost.transform.position = new Vector3(-2, 0.5f, 0);
         Input.SetAxis("Vertical", 1);
         Frames(30);

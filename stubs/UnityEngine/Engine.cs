@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime => 0.02f * timeScale;
+        public static int frameCount => Host.frameCount;
     }
 
     public enum KeyCode
