@@ -96,7 +96,7 @@ public class PlayerController : MonoBehaviour
                 body.velocity = vel.normalized * speed;
                 // Vertical force is added only when off the ground or when stairwayToHeaven is
                 // off.
-                if (!isVibin() || !stairwayToHeaven)
+                if (!isNearGround() || !stairwayToHeaven)
                 {
                     body.AddForce(new Vector3(0, jump, 0));
                     // The force fades each step, going below zero down to minus the jump force, and
@@ -156,7 +156,7 @@ public class PlayerController : MonoBehaviour
         return Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), 0.75f);
     }
 
-    bool isVibin()
+    bool isNearGround()
     {
         Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.green, 0.5f);
         // A shorter 0.5 unit check than isOnGround.

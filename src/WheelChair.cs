@@ -13,7 +13,7 @@ public class WheelChair : Interaction
     public BoxCollider bc;
     public GameObject root;
     private GameObject ghost;
-    private bool g;
+    private bool ghostDriving;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,7 +23,7 @@ public class WheelChair : Interaction
     // Update is called once per frame
     void Update()
     {
-        if(g)
+        if(ghostDriving)
         {
             vel.z = Input.GetAxis("Horizontal");
             vel.x = -1 * Input.GetAxis("Vertical");
@@ -61,7 +61,7 @@ public class WheelChair : Interaction
             {
                 other.gameObject.GetComponent<GhostController>().hidden = true;
                 bc.enabled = false;
-                g = true;
+                ghostDriving = true;
                 ghost = other.gameObject;
             }
         }
@@ -79,7 +79,7 @@ public class WheelChair : Interaction
             if (other.CompareTag("Ghost"))
             {
                 other.gameObject.GetComponent<GhostController>().hidden = false;
-                g = false;
+                ghostDriving = false;
             }
 
             bc.enabled = true;
@@ -88,7 +88,7 @@ public class WheelChair : Interaction
 
     private void FixedUpdate()
     {
-        if (g)
+        if (ghostDriving)
         {
             body.MovePosition(body.position + vel * speed * Time.deltaTime);
             transform.LookAt(transform.position + vel);
