@@ -19,9 +19,7 @@ public static class SaveSystem
         if (File.Exists(path))
         {
             // FromJson throws on malformed text, and that exception is not caught here.
-            PlayerData data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(path));
-
-            return data;
+            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(path));
         }
         else
         {
